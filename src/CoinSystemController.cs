@@ -77,7 +77,7 @@ public class CoinSystemController : MonoBehaviour {
 				InstantiateCoin(Math.Floor(nmbr), pos);
 				gld -= nmbr;
 			}
-			if (gld > 1) {
+			if (gld >= 1) {
 				InstantiateCoin (Math.Floor(gld), pos);
 			}
 		} else {
@@ -94,9 +94,8 @@ public class CoinSystemController : MonoBehaviour {
 					InstantiateCoin (2, pos);
 					gld -= 2;
 				}
-				// A leftover of exactly 1 is dropped, not paid. For example, 7 gives coins of 2, 2
-				// and 2, and the final 1 is lost.
-				if (gld > 1) {
+				// The leftover is paid too. For example, 7 gives coins of 2, 2, 2 and 1.
+				if (gld >= 1) {
 					InstantiateCoin (Math.Floor(gld), pos);
 				}
 			} else if (gld <= 50) {
@@ -104,7 +103,7 @@ public class CoinSystemController : MonoBehaviour {
 					InstantiateCoin (10, pos);
 					gld -= 10;
 				}
-				if (gld > 1) {
+				if (gld >= 1) {
 					InstantiateCoin (Math.Floor(gld), pos);
 				}
 			} else if (gld <= 100) {
@@ -112,7 +111,7 @@ public class CoinSystemController : MonoBehaviour {
 					InstantiateCoin (20, pos);
 					gld -= 20;
 				}
-				if (gld > 1) {
+				if (gld >= 1) {
 					InstantiateCoin (Math.Floor(gld), pos);
 				}
 			} else if (gld <= 500) {
@@ -120,7 +119,7 @@ public class CoinSystemController : MonoBehaviour {
 					InstantiateCoin (100, pos);
 					gld -= 100;
 				}
-				if (gld > 1) {
+				if (gld >= 1) {
 					InstantiateCoin (Math.Floor(gld), pos);
 				}
 			} else if (gld <= 1000) {
@@ -128,7 +127,7 @@ public class CoinSystemController : MonoBehaviour {
 					InstantiateCoin (150, pos);
 					gld -= 150;
 				}
-				if (gld > 1) {
+				if (gld >= 1) {
 					InstantiateCoin (Math.Floor(gld), pos);
 				}
 			} else if (gld > 1000) {
@@ -137,7 +136,7 @@ public class CoinSystemController : MonoBehaviour {
 					InstantiateCoin(Math.Floor(nmbr), pos);
 					gld -= nmbr;
 				}
-				if (gld > 1) {
+				if (gld >= 1) {
 					InstantiateCoin (Math.Floor(gld), pos);
 				}
 			}
@@ -163,7 +162,7 @@ public class CoinSystemController : MonoBehaviour {
 				InstantiateCoin(Math.Floor(nmbr));
 				gld -= nmbr;
 			}
-			if (gld > 1) {
+			if (gld >= 1) {
 				gld = Math.Floor (gld);
 				InstantiateCoin (Math.Floor(gld));
 			}
@@ -181,7 +180,7 @@ public class CoinSystemController : MonoBehaviour {
 						InstantiateCoin (2);
 						gld -= 2;
 					}
-					if (gld > 1) {
+					if (gld >= 1) {
 						InstantiateCoin (Math.Floor(gld));
 					}
 				} else if (gld <= 50) {
@@ -189,7 +188,7 @@ public class CoinSystemController : MonoBehaviour {
 						InstantiateCoin (10);
 						gld -= 10;
 					}
-					if (gld > 1) {
+					if (gld >= 1) {
 						InstantiateCoin (Math.Floor(gld));
 					}
 				} else if (gld <= 100) {
@@ -197,7 +196,7 @@ public class CoinSystemController : MonoBehaviour {
 						InstantiateCoin (20);
 						gld -= 20;
 					}
-					if (gld > 1) {
+					if (gld >= 1) {
 						InstantiateCoin (Math.Floor(gld));
 					}
 				} else if (gld <= 500) {
@@ -205,7 +204,7 @@ public class CoinSystemController : MonoBehaviour {
 						InstantiateCoin (100);
 						gld -= 100;
 					}
-					if (gld > 1) {
+					if (gld >= 1) {
 						InstantiateCoin (Math.Floor(gld));
 					}
 				} else if (gld <= 1000) {
@@ -213,7 +212,7 @@ public class CoinSystemController : MonoBehaviour {
 						InstantiateCoin (150);
 						gld -= 150;
 					}
-					if (gld > 1) {
+					if (gld >= 1) {
 						InstantiateCoin (Math.Floor(gld));
 					}
 				} else if (gld > 1000) {
@@ -222,7 +221,7 @@ public class CoinSystemController : MonoBehaviour {
 						InstantiateCoin(Math.Floor(nmbr));
 						gld -= nmbr;
 					}
-					if (gld > 1) {
+					if (gld >= 1) {
 						InstantiateCoin (Math.Floor(gld));
 					}
 				

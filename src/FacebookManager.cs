@@ -269,8 +269,8 @@ public class FacebookManager : MonoBehaviour
 
 		// A missing age_range yields 0 through AsInt.
 		int userAge = jsonData["age_range"]["min"].AsInt;
-		NorraBex.SetString("FB_GENDER",jsonData["gender"]);
-		NorraBex.SetInt("FB_MIN_AGE",userAge);
+		JuicePrefs.SetString("FB_GENDER",jsonData["gender"]);
+		JuicePrefs.SetInt("FB_MIN_AGE",userAge);
 	}
 	
 	public void FBShare(Facebook.FacebookDelegate callback = null)

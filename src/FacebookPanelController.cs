@@ -82,7 +82,7 @@ public class FacebookPanelController : MonoBehaviour {
 		Dictionary<string, string> parameters;
 		parameters = new Dictionary<string, string>();
 		// Posts the stored max_lvl as the player's score, with 1 as the default.
-		parameters.Add("score", NorraBex.GetInt("max_lvl",1).ToString());
+		parameters.Add("score", JuicePrefs.GetInt("max_lvl",1).ToString());
 
 		FB.API ("/me/scores", Facebook.HttpMethod.POST, null, parameters);
 	}
@@ -148,18 +148,18 @@ public class FacebookPanelController : MonoBehaviour {
 						FriendsAdded.Add(friendPanelOBJ);
 					} else if (!me && FB.UserId.Equals((string) user["id"])) {
 						//check if changes in highScore
-						myScore = NorraBex.GetInt ("max_lvl", 1);
+						myScore = JuicePrefs.GetInt ("max_lvl", 1);
 						int nowScore = (int)(double.Parse(playr1["score"].ToString()));
 						if(nowScore > myScore){
 							myScore = nowScore;
 						}
-						NorraBex.SetInt("max_lvl", myScore);
+						JuicePrefs.SetInt("max_lvl", myScore);
 						GameObject mePanelOBJ = (GameObject) 
 							Instantiate(mePanel, mePanel.transform.position, mePanel.transform.rotation);
 						mePanelOBJ.transform.SetParent(mePanel.transform.parent);
 						mePanelOBJ.transform.localScale = mePanel.transform.localScale;
 						mePanelOBJ.SetActive(true);
-						myPrestiges = NorraBex.GetInt("prestiges", 0);
+						myPrestiges = JuicePrefs.GetInt("prestiges", 0);
 						mePanelOBJ.GetComponent<FacebookPersonObject>().setInfo("me",
 						                                                      "Me",
 						                                                      1,
@@ -177,17 +177,17 @@ public class FacebookPanelController : MonoBehaviour {
 
 		}
 
-		// With no entry of its own found, the player's panel shows score 1, and max_lvl is reset
-		// to 1 both locally and on the server.
+		// With no entry of its own found, the player's panel shows the saved max_lvl, which is
+		// then posted to the server.
 		if(!me){
-			myScore = 1;
-			NorraBex.SetInt("max_lvl", myScore);
+			myScore = JuicePrefs.GetInt ("max_lvl", 1);
+			JuicePrefs.SetInt("max_lvl", myScore);
 			GameObject mePanelOBJ = (GameObject) 
 				Instantiate(mePanel, mePanel.transform.position, mePanel.transform.rotation);
 			mePanelOBJ.transform.SetParent(mePanel.transform.parent);
 			mePanelOBJ.transform.localScale = mePanel.transform.localScale;
 			mePanelOBJ.SetActive(true);
-			myPrestiges = NorraBex.GetInt("prestiges", 0);
+			myPrestiges = JuicePrefs.GetInt("prestiges", 0);
 			mePanelOBJ.GetComponent<FacebookPersonObject>().setInfo("me",
 			                                                      "Me",
 			                                                      1,
@@ -200,7 +200,7 @@ public class FacebookPanelController : MonoBehaviour {
 			sendInfo();
 			me = true;
 		}
-		// Sorts ascending by score, so the lowest score comes first.
+		// Sorts descending by score, so the highest score comes first.
 		Quicksort (FriendsAdded, 0, FriendsAdded.Count - 1);
 		Trim (FriendsAdded);
 		
@@ -211,7 +211,7 @@ public class FacebookPanelController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// In-place Hoare quicksort on scoreInt over [left, right]. An empty list gives right = -1 and
+	/// In-place Hoare quicksort on scoreInt over [left, right], highest first. An empty list gives right = -1 and
 	/// would index out of range, but the player's panel is always added first.
 	/// </summary>
 	private static void Quicksort(List<GameObject> elements, int left, int right)
@@ -220,12 +220,12 @@ public class FacebookPanelController : MonoBehaviour {
 		GameObject pivot = elements[(left + right) / 2];
 		while (i <= j)
 		{
-			while (elements[i].GetComponent<FacebookPersonObject>().scoreInt < pivot.GetComponent<FacebookPersonObject>().scoreInt)
+			while (elements[i].GetComponent<FacebookPersonObject>().scoreInt > pivot.GetComponent<FacebookPersonObject>().scoreInt)
 			{
 				i++;
 			}
 			
-			while (elements[j].GetComponent<FacebookPersonObject>().scoreInt > pivot.GetComponent<FacebookPersonObject>().scoreInt)
+			while (elements[j].GetComponent<FacebookPersonObject>().scoreInt < pivot.GetComponent<FacebookPersonObject>().scoreInt)
 			{
 				j--;
 			}
@@ -255,9 +255,8 @@ public class FacebookPanelController : MonoBehaviour {
 	}
 
 	private void Trim(List<GameObject> elements){
-		// Only lists under 6 are windowed; longer lists are kept whole with the rank texts they
-		// were created with.
-		if (elements.Count < 6) {
+		// Every list is windowed, so the ranks shown always run from 1.
+		if (elements.Count > 0) {
 			int myId = 0;
 			foreach (GameObject element in elements) {
 				if(element.GetComponent<FacebookPersonObject>().isMe){

@@ -12,9 +12,8 @@ public class FlurryManager : MonoBehaviour {	// Use this for initialization
 		Flurry.Instance.StartSession("", "YOUR_FLURRY_API_KEY");
 		Flurry.Instance.LogEvent("Game Starts");
 
-		// A marker file records the first run. With no path separator added, the file sits next to
-		// the data folder, not inside it.
-		string filepath = Application.persistentDataPath + "Panda.file2";
+		// A marker file in the data folder records the first run.
+		string filepath = Path.Combine(Application.persistentDataPath, "Panda.file2");
 		if(!File.Exists(filepath)){
 			FileStream fs = new FileStream(filepath , FileMode.Create , FileAccess.Write );
 			StreamWriter writer = new StreamWriter(fs);
@@ -38,10 +37,10 @@ public class FlurryManager : MonoBehaviour {	// Use this for initialization
 	}
 
 	/// <summary>
-	/// Logs under the same event name as the reset button, with the caller's parameters.
+	/// Logs the idle money collected, with the caller's parameters.
 	/// </summary>
 	public static void logIdleMoneyCollected(System.Collections.Generic.Dictionary<string, string> disctionary){
-		Flurry.Instance.LogEvent ("Reset Button Pressed", disctionary);
+		Flurry.Instance.LogEvent ("Idle Money Collected", disctionary);
 	}
 
 

@@ -119,7 +119,7 @@ public class GameManager : MonoBehaviour {
 	{
 		instance = this;
 		level = JuicePrefs.GetInt("GM_level",1);
-		nextd = JuicePrefs.GetDouble("GM_nextd",0);
+		nextd = JuicePrefs.GetDouble("GM_nextd",1);
 		acum = JuicePrefs.GetDouble("GM_nextd",0);
 		damage = JuicePrefs.GetDouble("GM_damage",1);
 	}

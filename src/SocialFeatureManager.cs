@@ -50,6 +50,7 @@ public class SocialFeatureManager : MonoBehaviour {
 			Debug.Log("Authenticating user.");
 			PlayGamesPlatform.Instance.Authenticate((success) => {
 				Debug.Log((success == true) ? "GPG Successfully authenticated" : "GPG Authentication failed.");
+				ProcessAuthentication(success);
 			});
 		}
 	}
