@@ -645,6 +645,10 @@ public class GameManager : MonoBehaviour {
 			}
 
 			nextdamage.text= "+"+NumberToString.instance.Convert(nextd)+" DMG";
+
+			JuicePrefs.SetInt ("GM_level", level);
+			JuicePrefs.SetDouble ("GM_nextd", nextd);
+			JuicePrefs.SetDouble ("GM_damage", damage);
 		}
 	}
 
