@@ -23,6 +23,7 @@ public class JobTests : GameTest {
 		Host.Run(0.3f);
 		Assert.True(GameManager.instance != null);
 		Assert.Equal(new[] { "Game Starts", "Install" }, Flurry.Instance.events);
+		Assert.True(File.Exists(Path.Combine(dataPath, "Panda.file2")));
 		Restart();
 		Assert.Equal(new[] { "Game Starts" }, Flurry.Instance.events);
 	}
@@ -262,9 +263,11 @@ public class JobTests : GameTest {
 		StringWriter screen = new StringWriter();
 		TextWriter console = Console.Out;
 		Console.SetOut(screen);
+		Do("leaderboard");
 		Do("achievements");
 		Console.SetOut(console);
-		Assert.Contains("YOUR_ACHIEVEMENT_ID_MONSTER_SLAYER", screen.ToString());
+		Assert.Contains("Leaderboards:", screen.ToString());
+		Assert.Contains("  YOUR_ACHIEVEMENT_ID_MONSTER_SLAYER", screen.ToString());
 	}
 
 	[Fact]
