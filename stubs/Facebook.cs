@@ -26,7 +26,6 @@ public class FBResult {
 public static class FB {
 	static JsonObject graph;
 	static int posts;
-	public static bool IsInitialized { get; private set; }
 	public static bool IsLoggedIn { get; private set; }
 	public static string UserId { get; private set; }
 	public static int activations;
@@ -35,7 +34,7 @@ public static class FB {
 
 	static FB() {
 		Host.OnReset += () => {
-			IsInitialized = IsLoggedIn = false;
+			IsLoggedIn = false;
 			UserId = null;
 			graph = null;
 			activations = posts = 0;
@@ -45,7 +44,6 @@ public static class FB {
 	}
 
 	public static void Init(Facebook.InitDelegate onInitComplete, Facebook.HideUnityDelegate onHideUnity = null, string authResponse = null) {
-		IsInitialized = true;
 		if (onInitComplete != null) {
 			onInitComplete();
 		}
@@ -118,7 +116,7 @@ public static class FB {
 			answer = new JsonObject { ["success"] = true };
 		} else if (path.Length == 2 && path[1] == "picture") {
 			string id = path[0] == "me" ? UserId : path[0];
-			answer = new JsonObject { ["data"] = new JsonObject { ["url"] = "https://pictures.invalid/" + id + ".png", ["is_silhouette"] = false } };
+			answer = new JsonObject { ["data"] = new JsonObject { ["url"] = "https://pictures.invalid/" + id + ".png" } };
 		} else if (path.Length == 2 && path[0] == "me" && path[1] == "photos" && method == Facebook.HttpMethod.POST) {
 			answer = new JsonObject { ["id"] = UserId + "_photo_" + (++posts) };
 		}

@@ -15,10 +15,8 @@ namespace UnityEngine {
 	public struct Vector3 {
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public override string ToString() { return "(" + x.ToString("F2") + ", " + y.ToString("F2") + ", " + z.ToString("F2") + ")"; }
 	}
 
@@ -46,9 +44,6 @@ namespace UnityEngine {
 	public static class Mathf {
 		public static float Floor(float f) { return (float)Math.Floor(f); }
 		public static int Max(int a, int b) { return Math.Max(a, b); }
-		public static float Max(float a, float b) { return Math.Max(a, b); }
-		public static int Min(int a, int b) { return Math.Min(a, b); }
-		public static float Clamp(float value, float min, float max) { return Math.Clamp(value, min, max); }
 	}
 
 	public static class Random {
@@ -56,7 +51,6 @@ namespace UnityEngine {
 		public static void InitState(int seed) { random = new System.Random(seed); }
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
-		public static float value { get { return (float)random.NextDouble(); } }
 	}
 
 	public static class Time {
@@ -182,7 +176,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum TextureFormat { RGB24, RGBA32 }
+	public enum TextureFormat { RGB24 }
 
 	/// <summary>A texture with no pixels behind it: there is no renderer here.</summary>
 	public class Texture2D : Object {
@@ -211,7 +205,6 @@ namespace UnityEngine {
 		public string state;
 		public void SetTrigger(string trigger) { triggers.Add(trigger); }
 		public void SetBool(string parameter, bool value) { bools[parameter] = value; }
-		public bool GetBool(string parameter) { return bools.TryGetValue(parameter, out bool v) && v; }
 		public void Play(string stateName, int layer, float normalizedTime) { state = stateName; }
 	}
 
@@ -229,7 +222,6 @@ namespace UnityEngine {
 	public class WWW {
 		public readonly string url;
 		public WWW(string url) { this.url = url; }
-		public bool isDone { get { return true; } }
 		public Texture2D texture { get { return new Texture2D(1, 1); } }
 	}
 
