@@ -21,7 +21,8 @@ public class FBResult {
 
 /// <summary>
 /// The graph file holds "me" (id, name, first_name, gender, age_range, and a score if the user has one) and
-/// "friends" (id, name and, for those who have one, a score). Posted scores are kept for the session.
+/// "friends" (id, name and, for those who have one, a score). Posted scores are kept for the session. Callbacks
+/// are answered on the next frame, as a network answer comes.
 /// </summary>
 public static class FB {
 	static JsonObject graph;
@@ -127,7 +128,7 @@ public static class FB {
 
 	static void Answer(Facebook.FacebookDelegate callback, string text, string error) {
 		if (callback != null) {
-			callback(new FBResult { Text = text, Error = error });
+			Host.Later(() => callback(new FBResult { Text = text, Error = error }));
 		}
 	}
 

@@ -109,9 +109,13 @@ public class JobTests : GameTest {
 		Sprite world = BackgroundChanger.instance.getPreview();
 		Do("boss");
 		Assert.Equal(MonstersController.TypeOfMonster.Boss, Monster.mType);
+		Assert.False(FB.IsLoggedIn);
+		double gold = Gold;
 		Kill();
 		Host.Run(2);
 		Assert.Equal(6, Monster.level);
+		// Logged out, the board's answer fails on a later frame; the boss still pays 5 x 15 x 2 / 1.05, in coins of 100 and 42.
+		Assert.Equal(142, Gold - gold);
 		Assert.Equal("0/10", Game.MonsterCounter.text);
 		Assert.NotEqual(world, BackgroundChanger.instance.getPreview());
 		Assert.Equal(6, PlayGamesPlatform.Instance.bestScores["YOUR_LEADERBOARD_ID_TOP_DEFENDERS"]);

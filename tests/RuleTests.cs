@@ -99,6 +99,7 @@ public class RuleTests : GameTest {
 		Assert.Equal(new[] { "1 Alex Moss 14", "2 Me 7", "3 Sam Reed 3" }, Board());
 		Assert.Equal(7, JuicePrefs.GetInt("max_lvl"));
 		FacebookPanelController.instance.getInfo();
+		Host.Run(1);
 		Assert.Equal(new[] { "1 Alex Moss 14", "2 Me 7", "3 Sam Reed 3" }, Board());
 	}
 
