@@ -74,8 +74,22 @@ public static class Program {
 		case "goldmountain": game.GoldMountain(); break;
 		case "moneyshot": SkillsManager.instance.BuyMoneyShot(); break;
 		case "skins": Scenes.skinWindow.toggleCharacterSelectionWindow(); break;
-		case "tab": Scenes.skinTabs[(int)Number(words, 1, 0)].selectButton(); break;
-		case "skin": Scenes.skinButtons.Find(b => b.id == (int)Number(words, 1, 0) && b.type == (int)Number(words, 2, 0)).selectSkin(); break;
+		case "tab":
+			int tab = (int)Number(words, 1, 0);
+			if (tab < 0 || tab >= Scenes.skinTabs.Length) {
+				Console.WriteLine("No such tab");
+				return true;
+			}
+			Scenes.skinTabs[tab].selectButton();
+			break;
+		case "skin":
+			SkinButton piece = Scenes.skinButtons.Find(b => b.id == (int)Number(words, 1, 0) && b.type == (int)Number(words, 2, 0));
+			if (piece == null) {
+				Console.WriteLine("No such skin");
+				return true;
+			}
+			piece.selectSkin();
+			break;
 		case "buy": Scenes.skinWindow.buySkin(); break;
 		case "cancel": Scenes.skinWindow.cancelBuy(); break;
 		case "stats": Scenes.statsPanel.SetActive(!Scenes.statsPanel.activeSelf); break;
@@ -93,8 +107,9 @@ public static class Program {
 				return true;
 			}
 			FacebookManager.instance.UpdateLocalUserInfo();
+			Host.Run(1, Frame);
 			Console.WriteLine("Facebook gender: " + JuicePrefs.GetString("FB_GENDER", "?") + ", minimum age: " + JuicePrefs.GetInt("FB_MIN_AGE", 0));
-			break;
+			return true;
 		case "leaderboard": game.openLeaderBoard(); break;
 		case "achievements": game.openAchievements(); break;
 		case "ad": game.showad(); break;
