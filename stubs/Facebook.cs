@@ -1,4 +1,4 @@
-// Stand-in for the Facebook SDK (FB, FBResult, Facebook.*): sign-in and the social graph come from the JSON file named by FACEBOOK_GRAPH.
+// Stand-in for the Facebook SDK (FB, FBResult, Facebook.*): sign-in and the social graph come from the JSON file named by FACEBOOK_GRAPH, answered on the next frame.
 using System;
 using System.Collections.Generic;
 using System.IO;
