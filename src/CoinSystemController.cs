@@ -68,11 +68,11 @@ public class CoinSystemController : MonoBehaviour {
 			return;
 		}
 		// Above 6, split is the piece count. For example, 100 with split 10 gives ten coins of 10.
-		// Pieces are floored, so fractional gold is dropped.
+		// Pieces are whole coins of at least 1, so less gold than split gives fewer coins.
 		if (split > 6) {
-			double nmbr = gld / split;
-			// Subtracting the unfloored nmbr can leave a float remainder just under nmbr, so the
-			// last piece may come from the leftover check below.
+			double nmbr = Math.Max (1, Math.Floor (gld / split));
+			// Whole pieces are taken off, so what is left under a piece is paid by the leftover
+			// check below.
 			while (gld >= nmbr) {
 				InstantiateCoin(Math.Floor(nmbr), pos);
 				gld -= nmbr;
@@ -131,7 +131,7 @@ public class CoinSystemController : MonoBehaviour {
 					InstantiateCoin (Math.Floor(gld), pos);
 				}
 			} else if (gld > 1000) {
-				double nmbr = gld / split;
+				double nmbr = Math.Floor (gld / split);
 				while (gld >= nmbr) {
 					InstantiateCoin(Math.Floor(nmbr), pos);
 					gld -= nmbr;
@@ -157,7 +157,7 @@ public class CoinSystemController : MonoBehaviour {
 			return;
 		}
 		if (split > 6) {
-			double nmbr = gld / split;
+			double nmbr = Math.Max (1, Math.Floor (gld / split));
 			while (gld >= nmbr) {
 				InstantiateCoin(Math.Floor(nmbr));
 				gld -= nmbr;
@@ -216,7 +216,7 @@ public class CoinSystemController : MonoBehaviour {
 						InstantiateCoin (Math.Floor(gld));
 					}
 				} else if (gld > 1000) {
-					double nmbr = gld / split;
+					double nmbr = Math.Floor (gld / split);
 					while (gld >= nmbr) {
 						InstantiateCoin(Math.Floor(nmbr));
 						gld -= nmbr;

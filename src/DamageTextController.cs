@@ -11,9 +11,9 @@ public class DamageTextController : MonoBehaviour {
 	public Text DamageText;
 	public int initialfontsize = 50;
 	// Use this for initialization
-	void Start () {
-		// Read once from the prefab so crits, which are 1.5 times larger, can be reset on the next
-		// use.
+	void Awake () {
+		// Read once from the prefab, before the first use sets any size, so crits, which are 1.5
+		// times larger, can be reset on the next use.
 		initialfontsize = DamageText.fontSize;
 	}
 

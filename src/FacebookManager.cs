@@ -82,7 +82,7 @@ public class FacebookManager : MonoBehaviour
 	
 	private void LoginCallback(FBResult result)
 	{
-		if (result.Error != null)
+		if (!string.IsNullOrEmpty(result.Error))
 		{
 			lastResponse = "Error Response:\n" + result.Error;
 		}
@@ -178,7 +178,7 @@ public class FacebookManager : MonoBehaviour
 		lastResponseTexture = null;
 		
 		// Some platforms return the empty string instead of null.
-		if (result.Error != null)
+		if (!string.IsNullOrEmpty(result.Error))
 		{
 			lastResponse = "Error Response:\n" + result.Error;
 		}
@@ -259,10 +259,10 @@ public class FacebookManager : MonoBehaviour
 	}
 	private void UpdateLocalUserInfoCallback(FBResult result)
 	{
-		if (result.Error != null){
+		if (!string.IsNullOrEmpty(result.Error)){
 			Debug.LogError(result.Error);
-			// Let's just try again
-			FB.API("/me?fields=id,first_name,gender,age_range", Facebook.HttpMethod.GET, UpdateLocalUserInfoCallback);
+			// Let's just try again, a little later
+			Invoke("UpdateLocalUserInfo", 5f);
 			return;
 		}
 		SimpleJSON.JSONNode jsonData = SimpleJSON.JSON.Parse(result.Text);

@@ -115,9 +115,13 @@ public class FacebookPanelController : MonoBehaviour {
 		friends = result.Text;
 
 		Dictionary<string, object> friendsData = Json.Deserialize(friends) as Dictionary<string, object>;
+		Dictionary<string, object> playerData = Json.Deserialize(players) as Dictionary<string, object>;
+		// A failed request answers no JSON; then there is no board to build.
+		if (friendsData == null || playerData == null) {
+			return;
+		}
 		List<object> listOfFriends = (List<object>)friendsData["data"];
 
-		Dictionary<string, object> playerData = Json.Deserialize(players) as Dictionary<string, object>;
 		List<object> listOfPlayers = (List<object>)playerData["data"];
 
 		
@@ -276,18 +280,19 @@ public class FacebookPanelController : MonoBehaviour {
 			}
 			FriendsAux = new List<GameObject>();
 			for(int i=0; i < 5 && start + i < elements.Count; i++){
-				// Copies are made and the originals destroyed, so ranks restart at 1 within the
-				// window.
-				GameObject friendPanelOBJ = (GameObject) Instantiate(elements[start + i], elements[start + i].transform.position, elements[start + i].transform.rotation);
-				friendPanelOBJ.transform.SetParent(elements[start + i].transform.parent);
+				// The panels in the window are kept, so their pictures still load, and put last in
+				// rank order; ranks restart at 1 within the window.
+				GameObject friendPanelOBJ = elements[start + i];
+				friendPanelOBJ.transform.SetAsLastSibling();
 				
-				friendPanelOBJ.transform.localScale = elements[start + i].transform.localScale;
 				friendPanelOBJ.GetComponent<FacebookPersonObject>().position.text =  (i + 1).ToString();
 				FriendsAux.Add(friendPanelOBJ);
 			}
 
 			foreach(GameObject element in FriendsAdded){
-				Destroy(element);
+				if(!FriendsAux.Contains(element)){
+					Destroy(element);
+				}
 			}
 			FriendsAdded = FriendsAux;
 		}

@@ -67,6 +67,7 @@ public class GameManager : MonoBehaviour {
 	private Touch touch;
 	private double g=0,acum=0;
 	private bool isautotap = false;
+	private int autotapruns = 0;
 	private bool isholding=false;
 	private MonstersController MonsterC;
 
@@ -752,7 +753,11 @@ public class GameManager : MonoBehaviour {
 				tap=true;
 			}
 		}
-		isautotap=false;
+		// Only the last run still going clears the flag.
+		autotapruns--;
+		if(autotapruns == 0){
+			isautotap=false;
+		}
 
 	}
 
@@ -763,6 +768,7 @@ public class GameManager : MonoBehaviour {
 			if(SkinBonusController.instance.magicCoconut){
 				tps += 20;
 			}
+			autotapruns++;
 			StartCoroutine (AutoTap(tps));
 			isautotap=true;
 		}else{
@@ -774,6 +780,10 @@ public class GameManager : MonoBehaviour {
 	public void StartDeathStrike(){
 		
 		if(MagicBeanSystemController.instance.GetTotalBeans() >= 100){
+			// A monster already killed waits for its reset; it can't die again.
+			if(MonsterC.isDead){
+				return;
+			}
 			MagicBeanSystemController.instance.AddBeans(-100);
 			AchievementsController.instance.UpdateKills ();
 			//aqui comienza
@@ -922,13 +932,13 @@ public class GameManager : MonoBehaviour {
 	}
 
 	void LoginShareCallback(FBResult result){
-		if (result.Error == null) {
+		if (string.IsNullOrEmpty(result.Error)) {
 			FacebookManager.instance.FBShare(ShareCallback);
 			}
 	}
 	
 	void ShareCallback(FBResult result){
-		if (result.Error == null) {
+		if (string.IsNullOrEmpty(result.Error)) {
 			if(result.Text == "{\"cancelled\":true}"){
 				Debug.LogWarning ("FB Sharing was cancelled.");
 				return;

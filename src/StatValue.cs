@@ -24,8 +24,8 @@ public class StatValue : MonoBehaviour
     {
         if (isTime)
         {
-            // Saved total plus seconds since launch; e.g. 90061 s shows "1 d 1 h 1 m 1 s".
-            var time = (float) StatisticsController.instance.getStatValue(code) + Time.time;
+            // Saved total plus seconds not yet saved; e.g. 90061 s shows "1 d 1 h 1 m 1 s".
+            var time = (float) StatisticsController.instance.getStatValue(code) + Time.time - StatisticsController.instance.savedTime;
             var days = Mathf.Floor(time / secondsInDay);
             var daysMod = time % secondsInDay;
             var hours = Mathf.Floor(daysMod / secondsInHour);

@@ -4,6 +4,8 @@ using UnityEngine;
 public class StatisticsController : MonoBehaviour
 {
 	public static StatisticsController instance = null;
+	// Seconds since launch already added to the saved time.
+	public float savedTime;
 
 
 	void Start ()
@@ -51,8 +53,9 @@ public class StatisticsController : MonoBehaviour
     {
         if (pauseStatus)
         {
-            // When the app goes to background, adds seconds since launch to the saved time.
-            JuicePrefs.SetDouble("Stat_Value_time", JuicePrefs.GetDouble("Stat_Value_time", 0) + Time.time);
+            // When the app goes to background, adds the seconds since the last save to the saved time.
+            JuicePrefs.SetDouble("Stat_Value_time", JuicePrefs.GetDouble("Stat_Value_time", 0) + Time.time - savedTime);
+            savedTime = Time.time;
         }
     }
 

@@ -60,7 +60,7 @@ public class JobTests : GameTest {
 		Monster.SetMonsterHP();
 		Assert.Equal(MonstersController.TypeOfMonster.Cage, Monster.mType);
 		Kill();
-		Assert.Equal(3 + 10, Gold);
+		Assert.Equal(3 + 18, Gold);
 		Assert.Equal(1, StatisticsController.instance.getStatValue("cages"));
 	}
 
@@ -155,6 +155,11 @@ public class JobTests : GameTest {
 		double killed = StatisticsController.instance.getStatValue("monsters");
 		Do("deathstrike");
 		Assert.Equal(killed + 1, StatisticsController.instance.getStatValue("monsters"));
+		Game.damage = 1e12;
+		Tap();
+		Do("deathstrike");
+		Assert.Equal(killed + 2, StatisticsController.instance.getStatValue("monsters"));
+		Assert.Equal(100, MagicBeanSystemController.instance.GetTotalBeans());
 		Do("autotap");
 		Host.Run(2);
 		Assert.True(StatisticsController.instance.getStatValue("taps") >= 20);
@@ -217,6 +222,11 @@ public class JobTests : GameTest {
 		Assert.Equal("1", taps.GetChild(1).GetComponent<StatValue>().uitext.text);
 		Host.Pause(true);
 		Assert.Equal(Time.time, JuicePrefs.GetDouble("Stat_Value_time"), 3);
+		Host.Run(2);
+		Host.Pause(true);
+		Assert.Equal(Time.time, JuicePrefs.GetDouble("Stat_Value_time"), 3);
+		Host.Step(0);
+		Assert.Equal("0 d 0 h 0 m " + Mathf.Floor(Time.time) + " s", Scenes.statsPanel.transform.GetChild(0).GetChild(1).GetComponent<StatValue>().uitext.text);
 	}
 
 	[Fact]
@@ -236,6 +246,13 @@ public class JobTests : GameTest {
 	[Fact]
 	public void FacebookLoginShareBoardInfoAndLevelEvent() {
 		StartGame();
+		StringWriter log = new StringWriter();
+		TextWriter standardError = Console.Error;
+		Console.SetError(log);
+		FacebookManager.instance.UpdateLocalUserInfo();
+		Host.Run(1);
+		Console.SetError(standardError);
+		Assert.Single(log.ToString().Split('\n'), line => line.Contains("Not logged in"));
 		Do("fblogin");
 		Assert.Equal(new[] { "Alex Moss", "Sam Reed", "Me" }, FacebookPanelController.instance.FriendsAdded.Select(f => f.GetComponent<FacebookPersonObject>().personName.text));
 		Assert.Equal(new[] { "1", "2", "3" }, FacebookPanelController.instance.FriendsAdded.Select(f => f.GetComponent<FacebookPersonObject>().position.text));

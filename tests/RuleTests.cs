@@ -26,7 +26,9 @@ public class RuleTests : GameTest {
 		Assert.Equal(new double[] { 50, 100, 100 }, Drops(() => coins.SplitInCoins(250, 5)));
 		Assert.Equal(new double[] { 100, 150, 150, 150, 150, 150 }, Drops(() => coins.SplitInCoins(850, 5)));
 		Assert.Equal(Enumerable.Repeat(400.0, 5), Drops(() => coins.SplitInCoins(2000, 5)));
-		Assert.Equal(Enumerable.Repeat(1.0, 10), Drops(() => coins.SplitInCoins(18, 10)));
+		Assert.Equal(Enumerable.Repeat(1.0, 18), Drops(() => coins.SplitInCoins(18, 10)));
+		Assert.Equal(new double[] { 1, 1, 1 }, Drops(() => coins.SplitInCoins(3, 10)));
+		Assert.Equal(new double[] { 3, 200, 200, 200, 200, 200 }, Drops(() => coins.SplitInCoins(1003, 5)));
 		Vector3 spot = new Vector3(3, 4, 0);
 		Assert.Equal(Enumerable.Repeat(20.0, 15), Drops(() => coins.SplitInCoins(300, spot, 15)));
 		Assert.All(coins.Coins.Where(c => c.gameObject.activeSelf), c => Assert.Equal(spot.x, c.transform.position.x));
@@ -113,6 +115,7 @@ public class RuleTests : GameTest {
 		StartGame();
 		Do("fblogin");
 		Assert.Equal(new[] { "1 F50 50", "2 F40 40", "3 Me 35", "4 F30 30", "5 F20 20" }, Board());
+		Assert.All(FacebookPanelController.instance.FriendsAdded, f => Assert.NotNull(f.GetComponent<FacebookPersonObject>().profilePicture.sprite));
 	}
 
 	[Fact]

@@ -109,6 +109,8 @@ namespace UnityEngine {
 			set { SetParent(value); }
 		}
 
+		public void SetAsLastSibling() { SetParent(parentTransform); }
+
 		public void SetParent(Transform newParent) {
 			bool was = gameObject.activeInHierarchy;
 			if (parentTransform != null) {
