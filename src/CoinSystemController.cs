@@ -56,88 +56,88 @@ public class CoinSystemController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Splits gld into several coin drops at pos. Values below 1 are raised to 1, and split == 1
+	/// Splits gold into several coin drops at pos. Values below 1 are raised to 1, and split == 1
 	/// gives a single coin with the whole amount.
 	/// </summary>
-	public void SplitInCoins(double gld, Vector3 pos, double split = 5){
-		if (gld < 1) {
-			gld = 1;
+	public void SplitInCoins(double gold, Vector3 pos, double split = 5){
+		if (gold < 1) {
+			gold = 1;
 		}
 		if (split == 1) {
-			InstantiateCoin (gld, pos);
+			InstantiateCoin (gold, pos);
 			return;
 		}
 		// Above 6, split is the piece count. For example, 100 with split 10 gives ten coins of 10.
 		// Pieces are whole coins of at least 1, so less gold than split gives fewer coins.
 		if (split > 6) {
-			double nmbr = Math.Max (1, Math.Floor (gld / split));
+			double piece = Math.Max (1, Math.Floor (gold / split));
 			// Whole pieces are taken off, so what is left under a piece is paid by the leftover
 			// check below.
-			while (gld >= nmbr) {
-				InstantiateCoin(Math.Floor(nmbr), pos);
-				gld -= nmbr;
+			while (gold >= piece) {
+				InstantiateCoin(Math.Floor(piece), pos);
+				gold -= piece;
 			}
-			if (gld >= 1) {
-				InstantiateCoin (Math.Floor(gld), pos);
+			if (gold >= 1) {
+				InstantiateCoin (Math.Floor(gold), pos);
 			}
 		} else {
-			if (gld == 1) {
+			if (gold == 1) {
 				InstantiateCoin (1, pos);
-			} else if (gld < 5) {
-				// Below 5, one coin of 1 per unit; a fractional gld such as 3.5 rounds up to four
+			} else if (gold < 5) {
+				// Below 5, one coin of 1 per unit; a fractional gold such as 3.5 rounds up to four
 				// coins.
-				for (int i = 0; i < gld; i++) {
+				for (int i = 0; i < gold; i++) {
 					InstantiateCoin (1, pos);
 				}
-			} else if (gld < 10) {
-				while (gld > 2) {
+			} else if (gold < 10) {
+				while (gold > 2) {
 					InstantiateCoin (2, pos);
-					gld -= 2;
+					gold -= 2;
 				}
 				// The leftover is paid too. For example, 7 gives coins of 2, 2, 2 and 1.
-				if (gld >= 1) {
-					InstantiateCoin (Math.Floor(gld), pos);
+				if (gold >= 1) {
+					InstantiateCoin (Math.Floor(gold), pos);
 				}
-			} else if (gld <= 50) {
-				while (gld > 10) {
+			} else if (gold <= 50) {
+				while (gold > 10) {
 					InstantiateCoin (10, pos);
-					gld -= 10;
+					gold -= 10;
 				}
-				if (gld >= 1) {
-					InstantiateCoin (Math.Floor(gld), pos);
+				if (gold >= 1) {
+					InstantiateCoin (Math.Floor(gold), pos);
 				}
-			} else if (gld <= 100) {
-				while (gld > 20) {
+			} else if (gold <= 100) {
+				while (gold > 20) {
 					InstantiateCoin (20, pos);
-					gld -= 20;
+					gold -= 20;
 				}
-				if (gld >= 1) {
-					InstantiateCoin (Math.Floor(gld), pos);
+				if (gold >= 1) {
+					InstantiateCoin (Math.Floor(gold), pos);
 				}
-			} else if (gld <= 500) {
-				while (gld > 100) {
+			} else if (gold <= 500) {
+				while (gold > 100) {
 					InstantiateCoin (100, pos);
-					gld -= 100;
+					gold -= 100;
 				}
-				if (gld >= 1) {
-					InstantiateCoin (Math.Floor(gld), pos);
+				if (gold >= 1) {
+					InstantiateCoin (Math.Floor(gold), pos);
 				}
-			} else if (gld <= 1000) {
-				while (gld > 150) {
+			} else if (gold <= 1000) {
+				while (gold > 150) {
 					InstantiateCoin (150, pos);
-					gld -= 150;
+					gold -= 150;
 				}
-				if (gld >= 1) {
-					InstantiateCoin (Math.Floor(gld), pos);
+				if (gold >= 1) {
+					InstantiateCoin (Math.Floor(gold), pos);
 				}
-			} else if (gld > 1000) {
-				double nmbr = Math.Floor (gld / split);
-				while (gld >= nmbr) {
-					InstantiateCoin(Math.Floor(nmbr), pos);
-					gld -= nmbr;
+			} else if (gold > 1000) {
+				double piece = Math.Floor (gold / split);
+				while (gold >= piece) {
+					InstantiateCoin(Math.Floor(piece), pos);
+					gold -= piece;
 				}
-				if (gld >= 1) {
-					InstantiateCoin (Math.Floor(gld), pos);
+				if (gold >= 1) {
+					InstantiateCoin (Math.Floor(gold), pos);
 				}
 			}
 
@@ -148,81 +148,81 @@ public class CoinSystemController : MonoBehaviour {
 	/// Same split rules as the overload that takes pos, but the coins keep whatever position they
 	/// already had.
 	/// </summary>
-	public void SplitInCoins(double gld,double split = 5){
-		if (gld < 1) {
-			gld = 1;
+	public void SplitInCoins(double gold,double split = 5){
+		if (gold < 1) {
+			gold = 1;
 		}
 		if (split == 1) {
-			InstantiateCoin (gld);
+			InstantiateCoin (gold);
 			return;
 		}
 		if (split > 6) {
-			double nmbr = Math.Max (1, Math.Floor (gld / split));
-			while (gld >= nmbr) {
-				InstantiateCoin(Math.Floor(nmbr));
-				gld -= nmbr;
+			double piece = Math.Max (1, Math.Floor (gold / split));
+			while (gold >= piece) {
+				InstantiateCoin(Math.Floor(piece));
+				gold -= piece;
 			}
-			if (gld >= 1) {
-				gld = Math.Floor (gld);
-				InstantiateCoin (Math.Floor(gld));
+			if (gold >= 1) {
+				gold = Math.Floor (gold);
+				InstantiateCoin (Math.Floor(gold));
 			}
 		} else {
 			
 
-				if (gld == 1) {
+				if (gold == 1) {
 					InstantiateCoin (1);
-				} else if (gld < 5) {
-					for (int i = 0; i < gld; i++) {
+				} else if (gold < 5) {
+					for (int i = 0; i < gold; i++) {
 						InstantiateCoin (1);
 					}
-				} else if (gld < 10) {
-					while (gld > 2) {
+				} else if (gold < 10) {
+					while (gold > 2) {
 						InstantiateCoin (2);
-						gld -= 2;
+						gold -= 2;
 					}
-					if (gld >= 1) {
-						InstantiateCoin (Math.Floor(gld));
+					if (gold >= 1) {
+						InstantiateCoin (Math.Floor(gold));
 					}
-				} else if (gld <= 50) {
-					while (gld > 10) {
+				} else if (gold <= 50) {
+					while (gold > 10) {
 						InstantiateCoin (10);
-						gld -= 10;
+						gold -= 10;
 					}
-					if (gld >= 1) {
-						InstantiateCoin (Math.Floor(gld));
+					if (gold >= 1) {
+						InstantiateCoin (Math.Floor(gold));
 					}
-				} else if (gld <= 100) {
-					while (gld > 20) {
+				} else if (gold <= 100) {
+					while (gold > 20) {
 						InstantiateCoin (20);
-						gld -= 20;
+						gold -= 20;
 					}
-					if (gld >= 1) {
-						InstantiateCoin (Math.Floor(gld));
+					if (gold >= 1) {
+						InstantiateCoin (Math.Floor(gold));
 					}
-				} else if (gld <= 500) {
-					while (gld > 100) {
+				} else if (gold <= 500) {
+					while (gold > 100) {
 						InstantiateCoin (100);
-						gld -= 100;
+						gold -= 100;
 					}
-					if (gld >= 1) {
-						InstantiateCoin (Math.Floor(gld));
+					if (gold >= 1) {
+						InstantiateCoin (Math.Floor(gold));
 					}
-				} else if (gld <= 1000) {
-					while (gld > 150) {
+				} else if (gold <= 1000) {
+					while (gold > 150) {
 						InstantiateCoin (150);
-						gld -= 150;
+						gold -= 150;
 					}
-					if (gld >= 1) {
-						InstantiateCoin (Math.Floor(gld));
+					if (gold >= 1) {
+						InstantiateCoin (Math.Floor(gold));
 					}
-				} else if (gld > 1000) {
-					double nmbr = Math.Floor (gld / split);
-					while (gld >= nmbr) {
-						InstantiateCoin(Math.Floor(nmbr));
-						gld -= nmbr;
+				} else if (gold > 1000) {
+					double piece = Math.Floor (gold / split);
+					while (gold >= piece) {
+						InstantiateCoin(Math.Floor(piece));
+						gold -= piece;
 					}
-					if (gld >= 1) {
-						InstantiateCoin (Math.Floor(gld));
+					if (gold >= 1) {
+						InstantiateCoin (Math.Floor(gold));
 					}
 				
 			}
