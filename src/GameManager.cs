@@ -65,7 +65,7 @@ public class GameManager : MonoBehaviour {
 	private double nextd=1,critd=0;
 	private Vector3 touchPosition;
 	private Touch touch;
-	private double g=0,acum=0;
+	private double gold=0,acum=0;
 	private bool isautotap = false;
 	private int autotapruns = 0;
 	private bool isholding=false;
@@ -177,7 +177,7 @@ public class GameManager : MonoBehaviour {
 
 	IEnumerator TucanSpawner(){
 		while (true) {
-			GameObject g = Instantiate (Tucan);
+			Instantiate (Tucan);
 			yield return new WaitForSeconds (Random.Range (
 				180 - 180 * SkinBonusController.instance.tucanModifier / 100,
 				540 - 540 * SkinBonusController.instance.tucanModifier / 100));
@@ -190,7 +190,7 @@ public class GameManager : MonoBehaviour {
 		while (true) {
 			AchievementsController.instance.UpdateDPS (dps * 4+HelpersController.instance.GetTotalDPS ());
 			if (DPSText != null) {
-				DPSText.text = NumberToString.instance.Convert(dps * 4).ToString ();
+				DPSText.text = NumberToString.instance.Convert(dps * 4);
 			}
 			dps = 0;
 			yield return new WaitForSeconds (0.25f);
@@ -281,9 +281,9 @@ public class GameManager : MonoBehaviour {
 		if (tap && MonsterC.GetMonsterHP () > 0) {
 			//Money Shot
 			if(SkillsManager.instance.MoneyShotActive){
-				g=System.Math.Floor(PandaMath.GetFibonacciForLevel(MonsterC.level,1,1,1,1)*PandaMath.GetGoldBonus(false,false));
-				g=g * SkillsManager.instance.MoneShotValue;
-				CoinSystemController.instance.SplitInCoins(g,1);
+				gold=System.Math.Floor(PandaMath.GetFibonacciForLevel(MonsterC.level,1,1,1,1)*PandaMath.GetGoldBonus(false,false));
+				gold=gold * SkillsManager.instance.MoneShotValue;
+				CoinSystemController.instance.SplitInCoins(gold,1);
 			}
 			//Money Shot
 			
@@ -325,14 +325,14 @@ public class GameManager : MonoBehaviour {
 				BossTimer.SetActive (false);
 
 				
-				g=PandaMath.DecreasedEfectiveness(MonsterC.level)*System.Math.Floor(PandaMath.GetFibonacciForLevel(MonsterC.level,1,1,1,1)*PandaMath.GetGoldBonus(true,false));
-				g=g*PandaMath.GetGoldAllBonus();
-				g=g* PandaMath.GetGoldMonstereBonus();
+				gold=PandaMath.DecreasedEfectiveness(MonsterC.level)*System.Math.Floor(PandaMath.GetFibonacciForLevel(MonsterC.level,1,1,1,1)*PandaMath.GetGoldBonus(true,false));
+				gold=gold*PandaMath.GetGoldAllBonus();
+				gold=gold* PandaMath.GetGoldMonstereBonus();
 				//Added fruitdrop modifier
-				g += g *  FruitBonusController.instance.goldDropModifier;
+				gold += gold *  FruitBonusController.instance.goldDropModifier;
 
 				if(MonsterC.mType > MonstersController.TypeOfMonster.MiniBoss){
-					g=g*PandaMath.GetGoldBossBonus();
+					gold=gold*PandaMath.GetGoldBossBonus();
 					Transition();
 					Invoke ("ResetMonster",2.05f);
 					if(MonsterC.level >= 50 && MonsterC.mType==MonstersController.TypeOfMonster.Boss){
@@ -344,17 +344,17 @@ public class GameManager : MonoBehaviour {
 				}else{
 					Invoke ("ResetMonster", 0.33f);
 				}
-				CoinSystemController.instance.SplitInCoins(g+g*SkinBonusController.instance.goldDropModifier/100,5);
+				CoinSystemController.instance.SplitInCoins(gold+gold*SkinBonusController.instance.goldDropModifier/100,5);
 			} else {
-				g=System.Math.Floor(PandaMath.GetFibonacciForLevel(MonsterC.level,1,1,0.98,0.95)*PandaMath.GetGoldBonus(false,MonsterC.mType == MonstersController.TypeOfMonster.Cage));
-				g=g*PandaMath.GetGoldAllBonus();
+				gold=System.Math.Floor(PandaMath.GetFibonacciForLevel(MonsterC.level,1,1,0.98,0.95)*PandaMath.GetGoldBonus(false,MonsterC.mType == MonstersController.TypeOfMonster.Cage));
+				gold=gold*PandaMath.GetGoldAllBonus();
 				if(MonsterC.mType == MonstersController.TypeOfMonster.Cage){
 					AchievementsController.instance.UpdateCages();
-					g=g*PandaMath.GetGoldCageBonus();
-					CoinSystemController.instance.SplitInCoins(g+g*SkinBonusController.instance.goldDropModifier/100,10);
+					gold=gold*PandaMath.GetGoldCageBonus();
+					CoinSystemController.instance.SplitInCoins(gold+gold*SkinBonusController.instance.goldDropModifier/100,10);
 					
 				}else{
-					CoinSystemController.instance.SplitInCoins(g+g*SkinBonusController.instance.goldDropModifier/100,5);
+					CoinSystemController.instance.SplitInCoins(gold+gold*SkinBonusController.instance.goldDropModifier/100,5);
 				}
 
 				Invoke ("ResetMonster", 0.33f);
@@ -382,7 +382,7 @@ public class GameManager : MonoBehaviour {
 		float maxMonsters = (int)(MonsterC.maxMonsters + SkinBonusController.instance.enemiesPerLevelModifier);
 		maxMonsters -= (int)(maxMonsters*FruitBonusController.instance.enemiesPerLevelModifier);
 		MonsterCounter.text=MonsterC.monstersKilled.ToString()+"/"+maxMonsters.ToString();
-		enemycounter.fillAmount = (float)MonsterC.monstersKilled/maxMonsters;
+		enemycounter.fillAmount = MonsterC.monstersKilled/maxMonsters;
 
 
 		if(MonsterC.onBoss){
@@ -555,11 +555,11 @@ public class GameManager : MonoBehaviour {
 			nextdamage.text= "+"+NumberToString.instance.Convert(nextd)+" DMG";
 
 			if(showAnimation){
-				GameObject lvlUpAnim= Instantiate(levelUpAnimation) as GameObject;
+				GameObject lvlUpAnim= Instantiate(levelUpAnimation);
 				lvlUpAnim.transform.position=levelUpAnimation.transform.position;
 				lvlUpAnim.SetActive(true);
 
-				GameObject flashLVLUpAnim= Instantiate(LVLUpFlash) as GameObject;
+				GameObject flashLVLUpAnim= Instantiate(LVLUpFlash);
 				flashLVLUpAnim.transform.parent=LVLUpFlash.transform.parent;
 				flashLVLUpAnim.transform.position=LVLUpFlash.transform.position;
 				flashLVLUpAnim.transform.localScale=LVLUpFlash.transform.localScale;
@@ -567,7 +567,7 @@ public class GameManager : MonoBehaviour {
 
 
 				if(PandaCloneShooter.instance.panda.activeInHierarchy){
-					GameObject lvlUpAnim2= Instantiate(levelUpAnimation) as GameObject;
+					GameObject lvlUpAnim2= Instantiate(levelUpAnimation);
 					lvlUpAnim2.transform.position= new Vector2(PandaCloneShooter.instance.panda.transform.position.x - .15f,levelUpAnimation.transform.position.y);
 					lvlUpAnim2.SetActive(true);
 				}
@@ -705,7 +705,7 @@ public class GameManager : MonoBehaviour {
 		BossTimer.SetActive(true);
 		secondsLeftToKillBoss = secondsToKillBoss + SkinBonusController.instance.bossTimeModifier;
 		MonsterC.onBoss = true;
-		if ((int)MonsterC.level % 5 == 0) {
+		if (MonsterC.level % 5 == 0) {
 			MonsterC.mType=MonstersController.TypeOfMonster.Boss;
 		}else{
 			MonsterC.mType=MonstersController.TypeOfMonster.MiniBoss;
@@ -744,7 +744,7 @@ public class GameManager : MonoBehaviour {
 
 		while(Time.unscaledTime-timeinit<30){
 			float taptime = Time.unscaledTime;
-			while(Time.unscaledTime-taptime<(1.0f/(float)tps)){
+			while(Time.unscaledTime-taptime<(1.0f/tps)){
 
 				yield return new WaitForEndOfFrame();
 
@@ -796,12 +796,12 @@ public class GameManager : MonoBehaviour {
 				BossTimer.SetActive (false);
 				
 				
-				g=PandaMath.DecreasedEfectiveness(MonsterC.level)*System.Math.Floor(PandaMath.GetFibonacciForLevel(MonsterC.level,1,1,1,1)*PandaMath.GetGoldBonus(true,false));
-				g=g*PandaMath.GetGoldAllBonus();		
-				g=g* PandaMath.GetGoldMonstereBonus();
+				gold=PandaMath.DecreasedEfectiveness(MonsterC.level)*System.Math.Floor(PandaMath.GetFibonacciForLevel(MonsterC.level,1,1,1,1)*PandaMath.GetGoldBonus(true,false));
+				gold=gold*PandaMath.GetGoldAllBonus();		
+				gold=gold* PandaMath.GetGoldMonstereBonus();
 
 				if(MonsterC.mType > MonstersController.TypeOfMonster.MiniBoss){
-					g=g*PandaMath.GetGoldBossBonus();
+					gold=gold*PandaMath.GetGoldBossBonus();
 					Transition();
 					Invoke ("ResetMonster",2.05f);
 					if(MonsterC.level >= 50 && MonsterC.mType==MonstersController.TypeOfMonster.Boss){
@@ -810,17 +810,17 @@ public class GameManager : MonoBehaviour {
 				}else{
 					Invoke ("ResetMonster", 0.33f);
 				}
-				CoinSystemController.instance.SplitInCoins(g+g*SkinBonusController.instance.goldDropModifier/100,5);
+				CoinSystemController.instance.SplitInCoins(gold+gold*SkinBonusController.instance.goldDropModifier/100,5);
 			} else {
-				g=System.Math.Floor(PandaMath.GetFibonacciForLevel(MonsterC.level,1,1,0.98,0.95)*PandaMath.GetGoldBonus(false,MonsterC.mType == MonstersController.TypeOfMonster.Cage));
-				g=g*PandaMath.GetGoldAllBonus();
+				gold=System.Math.Floor(PandaMath.GetFibonacciForLevel(MonsterC.level,1,1,0.98,0.95)*PandaMath.GetGoldBonus(false,MonsterC.mType == MonstersController.TypeOfMonster.Cage));
+				gold=gold*PandaMath.GetGoldAllBonus();
 				if(MonsterC.mType == MonstersController.TypeOfMonster.Cage){
 					AchievementsController.instance.UpdateCages();
-					g=g*PandaMath.GetGoldCageBonus();
-					CoinSystemController.instance.SplitInCoins(g+g*SkinBonusController.instance.goldDropModifier/100,10);
+					gold=gold*PandaMath.GetGoldCageBonus();
+					CoinSystemController.instance.SplitInCoins(gold+gold*SkinBonusController.instance.goldDropModifier/100,10);
 
 				}else{
-					CoinSystemController.instance.SplitInCoins(g+g*SkinBonusController.instance.goldDropModifier/100,5);
+					CoinSystemController.instance.SplitInCoins(gold+gold*SkinBonusController.instance.goldDropModifier/100,5);
 				}
 				
 				Invoke ("ResetMonster", 0.33f);
@@ -833,15 +833,15 @@ public class GameManager : MonoBehaviour {
 	public void GoldMountain(){
 		if(MagicBeanSystemController.instance.GetTotalBeans() >= 100){
 			MagicBeanSystemController.instance.AddBeans(-100);
-			g=System.Math.Floor(PandaMath.GetFibonacciForLevel(MonsterC.level,1,1,1,1)*PandaMath.GetGoldBonus(false,false));
-			if(g<1){
-				g=1;
+			gold=System.Math.Floor(PandaMath.GetFibonacciForLevel(MonsterC.level,1,1,1,1)*PandaMath.GetGoldBonus(false,false));
+			if(gold<1){
+				gold=1;
 			}
-			g*=100;
+			gold*=100;
 			if(SkinBonusController.instance.goldMountain){
-				g*=3;
+				gold*=3;
 			}
-			CoinSystemController.instance.SplitInCoins(g,new Vector3(Camera.main.transform.position.x,Camera.main.transform.position.y+1,0),15);
+			CoinSystemController.instance.SplitInCoins(gold,new Vector3(Camera.main.transform.position.x,Camera.main.transform.position.y+1,0),15);
 		}else{
 			buyBeansPrompt.SetActive(true);
 		}
