@@ -130,35 +130,35 @@ public class FacebookPanelController : MonoBehaviour {
 		// Matches every friend against every score entry. The player's own entry is found inside
 		// the same loop, so it needs at least one friend to be reached.
 		foreach (object friend in listOfFriends) {
-			var friend1 = (Dictionary<string, object>) friend;
+			var friendEntry = (Dictionary<string, object>) friend;
 			//search my friend on players list and get info
-				foreach (object playr in listOfPlayers) {
-					var playr1 = (Dictionary<string, object>) playr;
-					var user = (Dictionary<string, object>) playr1["user"];
-					Debug.Log ("Friend: " + friend1["id"] +  " User: " + user["id"]);
+				foreach (object player in listOfPlayers) {
+					var playerEntry = (Dictionary<string, object>) player;
+					var user = (Dictionary<string, object>) playerEntry["user"];
+					Debug.Log ("Friend: " + friendEntry["id"] +  " User: " + user["id"]);
 
-					if (((string) friend1["id"]).Equals(((string) user["id"]))){
-						GameObject friendPanelOBJ =  (GameObject) 
+					if (((string) friendEntry["id"]).Equals(((string) user["id"]))){
+						GameObject friendPanelOBJ =
 							Instantiate(friendPanel, friendPanel.transform.position, friendPanel.transform.rotation);
 						friendPanelOBJ.transform.SetParent(friendPanel.transform.parent);
 			
 						friendPanelOBJ.transform.localScale = friendPanel.transform.localScale;
 						friendPanelOBJ.SetActive(true);
-						friendPanelOBJ.GetComponent<FacebookPersonObject>().setInfo((string) friend1["id"],
-						                                                          (string) friend1["name"],
+						friendPanelOBJ.GetComponent<FacebookPersonObject>().setInfo((string) friendEntry["id"],
+						                                                          (string) friendEntry["name"],
 						                                                          2,
-						                                                          double.Parse(playr1["score"].ToString()),
+						                                                          double.Parse(playerEntry["score"].ToString()),
 						                                                          0);
 						FriendsAdded.Add(friendPanelOBJ);
 					} else if (!me && FB.UserId.Equals((string) user["id"])) {
 						//check if changes in highScore
 						myScore = JuicePrefs.GetInt ("max_lvl", 1);
-						int nowScore = (int)(double.Parse(playr1["score"].ToString()));
+						int nowScore = (int)(double.Parse(playerEntry["score"].ToString()));
 						if(nowScore > myScore){
 							myScore = nowScore;
 						}
 						JuicePrefs.SetInt("max_lvl", myScore);
-						GameObject mePanelOBJ = (GameObject) 
+						GameObject mePanelOBJ =
 							Instantiate(mePanel, mePanel.transform.position, mePanel.transform.rotation);
 						mePanelOBJ.transform.SetParent(mePanel.transform.parent);
 						mePanelOBJ.transform.localScale = mePanel.transform.localScale;
@@ -186,7 +186,7 @@ public class FacebookPanelController : MonoBehaviour {
 		if(!me){
 			myScore = JuicePrefs.GetInt ("max_lvl", 1);
 			JuicePrefs.SetInt("max_lvl", myScore);
-			GameObject mePanelOBJ = (GameObject) 
+			GameObject mePanelOBJ =
 				Instantiate(mePanel, mePanel.transform.position, mePanel.transform.rotation);
 			mePanelOBJ.transform.SetParent(mePanel.transform.parent);
 			mePanelOBJ.transform.localScale = mePanel.transform.localScale;
@@ -215,7 +215,7 @@ public class FacebookPanelController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// In-place Hoare quicksort on scoreInt over [left, right], highest first. An empty list gives right = -1 and
+	/// In-place Hoare quicksort on score over [left, right], highest first. An empty list gives right = -1 and
 	/// would index out of range, but the player's panel is always added first.
 	/// </summary>
 	private static void Quicksort(List<GameObject> elements, int left, int right)
@@ -224,12 +224,12 @@ public class FacebookPanelController : MonoBehaviour {
 		GameObject pivot = elements[(left + right) / 2];
 		while (i <= j)
 		{
-			while (elements[i].GetComponent<FacebookPersonObject>().scoreInt > pivot.GetComponent<FacebookPersonObject>().scoreInt)
+			while (elements[i].GetComponent<FacebookPersonObject>().score > pivot.GetComponent<FacebookPersonObject>().score)
 			{
 				i++;
 			}
 			
-			while (elements[j].GetComponent<FacebookPersonObject>().scoreInt < pivot.GetComponent<FacebookPersonObject>().scoreInt)
+			while (elements[j].GetComponent<FacebookPersonObject>().score < pivot.GetComponent<FacebookPersonObject>().score)
 			{
 				j--;
 			}
@@ -261,22 +261,22 @@ public class FacebookPanelController : MonoBehaviour {
 	private void Trim(List<GameObject> elements){
 		// Every list is windowed, so the ranks shown always run from 1.
 		if (elements.Count > 0) {
-			int myId = 0;
+			int myIndex = 0;
 			foreach (GameObject element in elements) {
 				if(element.GetComponent<FacebookPersonObject>().isMe){
 					break;
 				}
-				myId++;
+				myIndex++;
 			}
 			int start = 0;
 			// Chooses up to 5 entries around the player: the last five if the player is near the
 			// end, the first five if near the start, otherwise two on each side.
-			if(myId >= elements.Count - 3){
+			if(myIndex >= elements.Count - 3){
 				start = Mathf.Max(0, elements.Count - 5);
-			} else if(myId <= 2){
+			} else if(myIndex <= 2){
 				start = 0;
 			} else {
-				start = myId - 2;
+				start = myIndex - 2;
 			}
 			FriendsAux = new List<GameObject>();
 			for(int i=0; i < 5 && start + i < elements.Count; i++){

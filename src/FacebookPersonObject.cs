@@ -13,7 +13,7 @@ public class FacebookPersonObject : MonoBehaviour {
 	public Text highScore;
 	public Text prestiges;
 
-	public double scoreInt;
+	public double score;
 
 	public bool isMe = false;
 
@@ -31,7 +31,7 @@ public class FacebookPersonObject : MonoBehaviour {
 		highScore.text = userHighScore.ToString();
 		prestiges.text = userPrestiges.ToString();
 		// Kept as a number for sorting, since the displayed text would not sort numerically.
-		scoreInt = userHighScore;
+		score = userHighScore;
 		//query picture uploading
 		FB.API(id + "/picture?redirect=false&type=square", Facebook.HttpMethod.GET, ProfilePhotoCallback);
 	}
