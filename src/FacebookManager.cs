@@ -276,13 +276,12 @@ public class FacebookManager : MonoBehaviour
 	public void FBShare(Facebook.FacebookDelegate callback = null)
 	{
 		string[] titles = new string[]{"New game! Forest Defenders: Panda's Fury!!", "Forest Defenders: Panda's Fury"};
-		// Random.Range with integer bounds excludes 2, so one of the two titles is picked.
-		FBShare(titles[Random.Range(0,2)], "https://www.facebook.com/games/?fbs=-1&app_id=YOUR_FACEBOOK_APP_ID", "Help Panda save the forest and become #1!!\n[PLAY NOW]", callback);
+		FBShare(titles[Random.Range(0,titles.Length)], "https://www.facebook.com/games/?fbs=-1&app_id=YOUR_FACEBOOK_APP_ID", "Help Panda save the forest and become #1!!\n[PLAY NOW]", callback);
 	}
 	
 	public void FBShare(string title, string caption, string body, Facebook.FacebookDelegate callback = null)
 	{
-		string playGameLink = "https://images.example/share.png";
+		string pictureLink = "https://images.example/share.png";
 		string link = "http://www.studio.example/";
 
 		// Two calls so that a null callback is not passed through to FB.Feed.
@@ -292,7 +291,7 @@ public class FacebookManager : MonoBehaviour
 				linkName: title,
 				linkCaption: caption,
 				linkDescription: body,
-				picture: playGameLink
+				picture: pictureLink
 			);
 		} else {
 			FB.Feed (
@@ -300,7 +299,7 @@ public class FacebookManager : MonoBehaviour
 				linkName: title,
 				linkCaption: caption,
 				linkDescription: body,
-				picture: playGameLink,
+				picture: pictureLink,
 				callback: callback
 			);
 		}
