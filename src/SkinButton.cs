@@ -52,13 +52,13 @@ public class SkinButton : MonoBehaviour {
 		// A set shows as owned only when head, body and gun of that id are all bought, which
 		// overrides the result of its own set key just above.
 		if(type == 3){
-			bool mecheck = true;
+			bool allPiecesBought = true;
 			for(int i = 0; i<3; i++){
 				if(JuicePrefs.GetInt("Skin"+id+"."+i+"Bought",0) == 0){
-					mecheck = false;
+					allPiecesBought = false;
 				}
 			}
-			if(mecheck)
+			if(allPiecesBought)
 				activateCheckSprite();
 			else
 				deactivateCheckSprite();
