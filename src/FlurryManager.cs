@@ -39,8 +39,8 @@ public class FlurryManager : MonoBehaviour {	// Use this for initialization
 	/// <summary>
 	/// Logs the idle money collected, with the caller's parameters.
 	/// </summary>
-	public static void logIdleMoneyCollected(System.Collections.Generic.Dictionary<string, string> disctionary){
-		Flurry.Instance.LogEvent ("Idle Money Collected", disctionary);
+	public static void logIdleMoneyCollected(System.Collections.Generic.Dictionary<string, string> parameters){
+		Flurry.Instance.LogEvent ("Idle Money Collected", parameters);
 	}
 
 
